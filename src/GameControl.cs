@@ -136,7 +136,7 @@ public class GameControl : MonoBehaviour {
 
 			int levelTime = (int)(Time.time - levelStartTime);
 
-			toplamSureTxt.text = (levelTime / 3600).ToString () +":"+ (levelTime / 60).ToString () + ":" + (levelTime % 60).ToString ();
+			toplamSureTxt.text = (levelTime / 3600).ToString () +":"+ (levelTime / 60 % 60).ToString () + ":" + (levelTime % 60).ToString ();
 
 			acilanResimTxt.text = acilanResimSayisi.ToString ();
 			acilanHarfTxt.text = acilanHarfCount.ToString ();
@@ -154,6 +154,7 @@ public class GameControl : MonoBehaviour {
 			LevelInfo lev = new LevelInfo ();
 
 			lev.word = "bir";
+			lev.levelNumber = "0";
 
 			SetLevel (lev);
 		}
@@ -162,6 +163,7 @@ public class GameControl : MonoBehaviour {
 			LevelInfo lev = new LevelInfo ();
 
 			lev.word = "aaabbbccc";
+			lev.levelNumber = "0";
 
 			SetLevel (lev);
 		}
@@ -462,7 +464,7 @@ public class GameControl : MonoBehaviour {
 
 			// Each part is padded to two digits; 125 seconds shows as 00:02:05.
 			toplamSureTxt.text = (levelTime / 3600 < 10 ? "0" + (levelTime / 3600).ToString () : (levelTime / 3600).ToString ()) + ":";
-			toplamSureTxt.text += (levelTime / 60 < 10 ? "0" + (levelTime / 60).ToString () : (levelTime / 60).ToString ()) + ":";
+			toplamSureTxt.text += (levelTime / 60 % 60 < 10 ? "0" + (levelTime / 60 % 60).ToString () : (levelTime / 60 % 60).ToString ()) + ":";
 			toplamSureTxt.text += levelTime % 60 < 10 ? "0" + (levelTime % 60).ToString () : (levelTime % 60).ToString ();
 
 
