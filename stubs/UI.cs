@@ -39,7 +39,7 @@ namespace UnityEngine.UI
 		public Texture texture
 		{
 			get => shown;
-			set { Host.Print(name + " texture " + (value?.ToString() ?? "none")); shown = value; }
+			set { if (shown != value) Host.Print(name + " texture " + (value?.ToString() ?? "none")); shown = value; }
 		}
 	}
 }
