@@ -306,7 +306,7 @@ public class GameControl : MonoBehaviour {
 							// Puts the first tile whose text matches that character into the slot
 							// and marks it as opened by a joker, so DeselectLetter will not give
 							// it back.
-							if(givenLetters[j].letter.text == levelInfo.word[int.Parse(harfSirasi[i])].ToString ()){
+							if(givenLetters[j].letter.text == levelInfo.word[int.Parse(harfSirasi[i])].ToString ().ToUpper (culture)){
 								givenLetters [j].isOpnedWithJoker = true;
 
 								selectedLetters [int.Parse (harfSirasi [i])].SelectLetter (givenLetters [j]);
@@ -640,7 +640,7 @@ public class GameControl : MonoBehaviour {
 
 				// Starts from the full word and removes one copy of each letter already placed in
 				// a slot, leaving only the letters still needed.
-				wantedWord=levelInfo.word;
+				wantedWord=levelInfo.word.ToUpper (culture);
 
 				//dogru olan harfleri arama disindaliyoruz
 				for (int i = 0; i < selectedLetters.Count; i++) {
@@ -711,7 +711,7 @@ public class GameControl : MonoBehaviour {
 		
 		if (Items.GoldCount > 49) {
 
-			wantedWord=levelInfo.word;
+			wantedWord=levelInfo.word.ToUpper (culture);
 
 			int emptyCount = 0;
 
@@ -818,7 +818,7 @@ public class GameControl : MonoBehaviour {
 		UiControl.instance.topKoruma.SetActive (true);
 
 		for (int i = 0; i < selectedLetters.Count; i++) {
-			selectedLetters [i].letter.text = levelInfo.word.Substring (i, 1);
+			selectedLetters [i].letter.text = levelInfo.word.Substring (i, 1).ToUpper (culture);
 			selectedLetters [i].letter.color = Color.green;
 		}
 

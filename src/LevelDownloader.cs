@@ -177,6 +177,7 @@ public class LevelDownloader : MonoBehaviour
                 StartCoroutine(ImageDownload());
             }
 
+            www.Dispose();
         }
     }
 
@@ -196,6 +197,8 @@ public class LevelDownloader : MonoBehaviour
                 callback(texDl.texture);
             }
         }
+
+        www.Dispose();
     }
 
     public void GetImageFromServer(string imageName, Action<Texture2D> callback)

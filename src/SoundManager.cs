@@ -152,7 +152,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayDeleteSound()
     {
-        int rand = (int)Random.Range(1f, 3f);
+        int rand = Random.Range(1, 7);
 
         switch (rand)
         {

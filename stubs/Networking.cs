@@ -9,7 +9,7 @@ using System.Text;
 
 namespace UnityEngine.Networking
 {
-	public class UnityWebRequest
+	public class UnityWebRequest : IDisposable
 	{
 		readonly string url;
 
@@ -30,6 +30,8 @@ namespace UnityEngine.Networking
 				error = "404 Not Found";
 			return new AsyncOperation();
 		}
+
+		public void Dispose() { }
 	}
 
 	public class DownloadHandler

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -91,5 +92,30 @@ public class HintTests
 			Assert.Equal("", Game.Slots);
 			game.Run("UiControl.SetMarketPanel false");
 		}
+	}
+
+	[Fact]
+	public void HintsFillCapitalsOnALevelWrittenInSmallLetters()
+	{
+		if (Game.RanApart(this))
+			return;
+		var data = Game.NewData();
+		File.WriteAllText(Path.Combine(data, "newLevels.txt"), "[{\"levelNumber\":\"101\",\"word\":\"kiraz\",\"clue\":\"Bir meyve\"}]");
+		Items.CurrentLevelCount = 102;
+		Items.LastLevel = 101;
+		Items.LastLevelHarfAc = "101_1";
+		var game = new Game(data).Open();
+		Assert.Equal("İ", Game.Slots);
+
+		Items.GoldCount = 1000;
+		game.Run("GameControl.BirHarfAc", "GameControl.HarfEle", "GameControl.HarfEle", "GameControl.HarfEle",
+			"GameControl.HarfEle", "GameControl.HarfEle", "GameControl.HarfEle", "GameControl.HarfEle");
+		Assert.Equal(2, Game.Slots.Length);
+		var left = "KİRAZ".Where(letter => !Game.Slots.Contains(letter)).OrderBy(letter => letter);
+		Assert.Equal(left, Game.Control.givenLetters.Where(t => t.bg.gameObject.activeSelf).Select(t => t.letter.text[0]).OrderBy(letter => letter));
+
+		game.Run("GameControl.DogruKelimeGoster", "wait 2");
+		Assert.Equal("KİRAZ", Game.Control.correctWordTxt.text);
+		Assert.Equal(0, UiControl.instance.levelEndPanel.transform.localPosition.y);
 	}
 }
