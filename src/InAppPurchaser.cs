@@ -11,11 +11,11 @@ public class InAppPurchaser : MonoBehaviour, IStoreListener
     private static IExtensionProvider m_StoreExtensionProvider;	// The store-specific Purchasing subsystems.
 
     // Product identifiers for all products capable of being purchased: 
-    // "convenience" general identifiers for use with Purchasingion, and their store-specific identifier 
-    // counterparts for use with and outside of Unity Purchasingion. Define store-specific identifiers 
+    // "convenience" general identifiers for use with Purchasing, and their store-specific identifier 
+    // counterparts for use with and outside of Unity Purchasing. Define store-specific identifiers 
     // also on each platform's publisher dashboard (iTunes Connect, Google Play Developer Console, etc.)
 
-    // General product identifiers for the Purchasingion system
+    // General product identifiers for the Purchasing system
     private static string kProductIDConsumable1 = "com.example.games.resim4.pack1";
     private static string kProductIDConsumable2 = "com.example.games.resim4.pack2";
     private static string kProductIDConsumable3 = "com.example.games.resim4.pack3";
@@ -37,7 +37,7 @@ public class InAppPurchaser : MonoBehaviour, IStoreListener
 
     void Start()
     {
-        // If we haven't set up the Unity Purchasingion connection
+        // If we haven't set up the Unity Purchasing connection
         if (m_StoreController == null)
         {
             // Begin to configure our connection to Purchasing
@@ -112,7 +112,7 @@ public class InAppPurchaser : MonoBehaviour, IStoreListener
         {
             if (IsInitialized())
             {
-                // ... look up the Product reference with the general product identifier and the Purchasingion 
+                // ... look up the Product reference with the general product identifier and the Purchasing 
                 // system's products collection.
                 Product product = m_StoreController.products.WithID(productId);
 
@@ -187,7 +187,7 @@ public class InAppPurchaser : MonoBehaviour, IStoreListener
 
     public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
     {
-        // Purchasing has succeeded initializing. Collect our Purchasingion references.
+        // Purchasing has succeeded initializing. Collect our Purchasing references.
         Debug.Log("OnInitialized: PASS");
 
         if (controller == null || extensions == null)
@@ -198,7 +198,7 @@ public class InAppPurchaser : MonoBehaviour, IStoreListener
         else
             Debug.Log("ikisi de boş değil");
 
-        // Overall Purchasingion system, configured with products for this application.
+        // Overall Purchasing system, configured with products for this application.
         m_StoreController = controller;
         // Store specific subsystem, for accessing device-specific store features.
         m_StoreExtensionProvider = extensions;
