@@ -232,7 +232,7 @@ public class GameControl : MonoBehaviour {
 				poolSelectedLetters.RemoveAt (0);
 			} else {
 				//yoksa olusturuyor
-				go = (GameObject)Instantiate (letterObjPrefab);
+				go = Instantiate (letterObjPrefab);
 				go.transform.parent = selectedParent;
 				go.transform.localPosition = Vector3.zero;
 				go.transform.localScale = Vector3.one;
@@ -253,21 +253,18 @@ public class GameControl : MonoBehaviour {
 		}
 
 		for (int i = 0; i < givenLetters.Count; i++) {
-			int rand = 0;
 			if (givenLetters [i].letter.text == string.Empty) {
-				// Range(0, 29) returns an integer from 0 to 28, covering every character of
-				// turkishChars.
-				rand = UnityEngine.Random.Range (0, 29);
+				int rand = UnityEngine.Random.Range (0, turkishChars.Length);
 				givenLetters [i].FillLetter (turkishChars.Substring (rand, 1).ToUpper(culture));
 			}
 		}
 
 		//seceneklere gore resimleri belirle
 		if (int.Parse (levelInfo.levelNumber) <= Items.LevelCountInPackage) {
-			picture1.texture = (Texture)Resources.Load<Texture2D>(levelInfo.picture1);
-			picture2.texture = (Texture)Resources.Load<Texture2D>(levelInfo.picture2);
-			picture3.texture = (Texture)Resources.Load<Texture2D>(levelInfo.picture3);
-			picture4.texture = (Texture)Resources.Load<Texture2D>(levelInfo.picture4);
+			picture1.texture = Resources.Load<Texture2D>(levelInfo.picture1);
+			picture2.texture = Resources.Load<Texture2D>(levelInfo.picture2);
+			picture3.texture = Resources.Load<Texture2D>(levelInfo.picture3);
+			picture4.texture = Resources.Load<Texture2D>(levelInfo.picture4);
 		} else {
 
 			levelDownloader.GetImageFromDevice (levelInfo.picture1, (Texture2D sp) => {
@@ -287,7 +284,7 @@ public class GameControl : MonoBehaviour {
 			});
 		}
 
-		levelTxt.text = levelInfo.levelNumber.ToString ();
+		levelTxt.text = levelInfo.levelNumber;
 
 		//bu level icin acilan harf varmi
 		//seviye_index-index seklinde tutuluyor
@@ -682,8 +679,7 @@ public class GameControl : MonoBehaviour {
 					return;
 				}
 
-				int randomInt = 0;
-				randomInt = UnityEngine.Random.Range (0, givenLettersForIpucu.Count);
+				int randomInt = UnityEngine.Random.Range (0, givenLettersForIpucu.Count);
 
 				while (givenLettersForIpucu [randomInt].letter.text == string.Empty || !givenLettersForIpucu [randomInt].bg.gameObject.activeSelf || givenLettersForIpucu [randomInt].elendi) {
 						randomInt = UnityEngine.Random.Range (0, givenLettersForIpucu.Count);
