@@ -46,7 +46,7 @@ public class LevelDownloader : MonoBehaviour
 
         if (string.IsNullOrEmpty(www.error))
         {
-            System.Collections.Generic.Dictionary<string, object> data = JsonReader.Deserialize<Dictionary<string, object>>(www.downloadHandler.text.Trim());
+            Dictionary<string, object> data = JsonReader.Deserialize<Dictionary<string, object>>(www.downloadHandler.text.Trim());
 
             int levelCount = 0;
 
@@ -118,7 +118,7 @@ public class LevelDownloader : MonoBehaviour
         {
             downloadedImageCount++;
             Debug.Log(images.Count + " - " + imageName + " - " + downloadedImageCount);
-            filling = (float)downloadedImageCount / (((newLevelCount - Items.CurrentLevelCount) * 4) + 0f);
+            filling = (float)downloadedImageCount / ((newLevelCount - Items.CurrentLevelCount) * 4);
             loadingPercentage.text = ((filling * 100).ToString("###.#") + "%");
 
             images.Dequeue();
@@ -146,7 +146,7 @@ public class LevelDownloader : MonoBehaviour
             if (string.IsNullOrEmpty(www.error))
             {
                 downloadedImageCount++;
-                filling = (float)downloadedImageCount / (((newLevelCount - Items.CurrentLevelCount) * 4) + 0f);
+                filling = (float)downloadedImageCount / ((newLevelCount - Items.CurrentLevelCount) * 4);
                 loadingPercentage.text = ((filling * 100).ToString("###.#") + "%");
 
                 File.WriteAllBytes(Application.persistentDataPath + "/" + imageName + ".jpg", texDl.texture.EncodeToJPG());
@@ -169,7 +169,7 @@ public class LevelDownloader : MonoBehaviour
                 if (www.error.Contains("404"))
                 {
                     downloadedImageCount++;
-                    filling = (float)downloadedImageCount / (((newLevelCount - Items.CurrentLevelCount) * 4) + 0f);
+                    filling = (float)downloadedImageCount / ((newLevelCount - Items.CurrentLevelCount) * 4);
                     loadingPercentage.text = ((filling * 100).ToString("###.#") + "%");
                     images.Dequeue();
                 }
