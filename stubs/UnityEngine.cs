@@ -154,9 +154,6 @@ namespace UnityEngine
 
 		/// <summary>An int from min to max - 1.</summary>
 		public static int Range(int min, int max) => random.Next(min, max);
-
-		/// <summary>A float from min to max, both included.</summary>
-		public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
 	}
 
 	public static class Time

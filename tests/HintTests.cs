@@ -9,7 +9,7 @@ public class HintTests
 	{
 		if (Game.RanApart(this))
 			return;
-		var game = new Game().Open().Spell("KA").Run("UiControl.SetIpUcuPanel true", "GameControl.HarfEle");
+		new Game().Open().Spell("KA").Run("UiControl.SetIpUcuPanel true", "GameControl.HarfEle");
 
 		var eliminated = Assert.Single(Game.Control.givenLetters, t => t.elendi);
 		Assert.False(eliminated.bg.gameObject.activeSelf);

@@ -39,7 +39,7 @@ public class LevelDownloadTests
 		Items.CurrentLevelCount = 102;
 		Items.LastLevel = 101;
 
-		var game = new Game(data).Open().Spell("MANTAR");
+		new Game(data).Open().Spell("MANTAR");
 
 		Assert.Equal("101", Game.Control.levelTxt.text);
 		Assert.Equal("MANTAR", Game.Control.correctWordTxt.text);
